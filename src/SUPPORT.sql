@@ -47,3 +47,12 @@ BEGIN
   INSERT INTO MILAVIA_SUPPORT_Message (TopicID, Memo, CreatedBy, CreatedDate) VALUES (TopicID, Memo, CreatedBy, CreatedDate);
   SET ID = LAST_INSERT_ID();
 END//
+
+CREATE PROCEDURE p_SUPPORT_Topic_SelectVisible(ModuleID INT, CreatedBy NVARCHAR(256))
+  SELECT t.* FROM MILAVIA_SUPPORT_Topic t JOIN MILAVIA_SUPPORT_Category c ON c.ID = t.CategoryID
+  WHERE c.ModuleID = ModuleID AND (t.Scope = 'Public' OR t.CreatedBy = CreatedBy) ORDER BY t.ID DESC//
+CREATE PROCEDURE p_SUPPORT_Topic_SelectAll(ModuleID INT)
+  SELECT t.* FROM MILAVIA_SUPPORT_Topic t JOIN MILAVIA_SUPPORT_Category c ON c.ID = t.CategoryID
+  WHERE c.ModuleID = ModuleID ORDER BY t.ID DESC//
+CREATE PROCEDURE p_SUPPORT_Message_SelectByTopic(TopicID INT)
+  SELECT * FROM MILAVIA_SUPPORT_Message m WHERE m.TopicID = TopicID ORDER BY m.ID//

@@ -3,11 +3,11 @@ using System.Web.UI.WebControls;
 
 namespace FreeTextBoxControls
 {
-    public class FreeTextBox : TextBox
-    {
-        public FreeTextBox()
-        {
-            TextMode = TextBoxMode.MultiLine;
-        }
-    }
+	public class FreeTextBox : TextBox
+	{
+		public FreeTextBox()
+		{
+			TextMode = TextBoxMode.MultiLine;
+		}
+	}
 }

@@ -36,6 +36,7 @@ namespace MILAVIA.Portal.Modules.SUPPORT.Controls
         {
             if (!IsPostBack)
             {
+                sdsCategory.SelectParameters["ModuleID"].DefaultValue = ModuleID.ToString();
             }
         }
 

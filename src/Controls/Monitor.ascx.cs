@@ -26,6 +26,7 @@ namespace MILAVIA.Portal.Modules.SUPPORT.Controls
         {
             if (!IsPostBack)
             {
+                sdsQuestion.SelectParameters["ModuleID"].DefaultValue = ModuleID.ToString();
             }
         }
     }
