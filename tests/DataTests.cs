@@ -21,7 +21,8 @@ public class DataTests
 	public void CategoryReadsWhatItWrites()
 	{
 		int module = new Random().Next(100, int.MaxValue), id = Category.Insert(module, "Bills", null);
-		Assert.Equal("|Bills|", string.Join("|", Category.Load(id).Title, Category.Load(id).Description, Category.Load(id).Roles));
+		Category category = Category.Load(id);
+		Assert.Equal("|Bills|", string.Join("|", category.Title, category.Description, category.Roles));
 		Assert.Equal(1, Category.Update(id, module, "Billing", "Bills", "Staff"));
 		Assert.Equal("Billing", Category.SelectAll(module).Tables[0].Rows[0]["Title"]);
 		Assert.Equal("Staff", Category.SelectDynamic("ModuleID = " + module, "ID").Tables[0].Rows[0]["Roles"]);

@@ -29,10 +29,14 @@ static void Serve(NetworkStream stream, string mariaDb)
 			else if (type == 0x10) // LOGIN7: LOGINACK of TDS 7.4, ENVCHANGEs of the collation and packet size 4096
 				w.Write(new byte[] { 0xAD, 10, 0, 1, 0x74, 0, 0, 4, 0, 15, 0, 0, 0, 0xE3, 8, 0, 7, 5, 9, 4, 0xD0, 0, 0x34, 0,
 					0xE3, 11, 0, 4, 4, 52, 0, 48, 0, 57, 0, 54, 0, 0 });
-			else if (r.ReadBytes(r.ReadInt32() - 4).Length >= 0 && type == 3) // after ALL_HEADERS, an RPC
-				Rpc(r, w, db);
 			else
-				Transaction(r, w, db);
+			{
+				r.ReadBytes(r.ReadInt32() - 4); // ALL_HEADERS
+				if (type == 3)
+					Rpc(r, w, db);
+				else
+					Transaction(r, w, db);
+			}
 			if (type != 0x12)
 				Done(w, type == 3 ? 0xFE : 0xFD, 0, 0, 0); // DONEPROC or DONE
 			Send(stream, ((MemoryStream)w.BaseStream).ToArray());
