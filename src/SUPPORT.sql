@@ -19,10 +19,10 @@ BEGIN
   EXECUTE statement;
   DEALLOCATE PREPARE statement;
 END//
-CREATE PROCEDURE p_SUPPORT_Category_Insert(OUT ID INT, ModuleID INT, OUT Title NVARCHAR(256),
+CREATE PROCEDURE p_SUPPORT_Category_Insert(OUT ID INT, ModuleID INT, Title NVARCHAR(256),
   Description NVARCHAR(1000), Roles VARCHAR(256))
 BEGIN
-  INSERT INTO MILAVIA_SUPPORT_Category (ModuleID, Description, Roles) VALUES (ModuleID, Description, Roles);
+  INSERT INTO MILAVIA_SUPPORT_Category (ModuleID, Title, Description, Roles) VALUES (ModuleID, Title, Description, Roles);
   SET ID = LAST_INSERT_ID();
 END//
 CREATE PROCEDURE p_SUPPORT_Category_Update(ID INT, ModuleID INT, Title NVARCHAR(256),

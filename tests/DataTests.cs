@@ -38,7 +38,7 @@ public class DataTests
 	[Fact]
 	public void CategoryWritesInARolledBackTransactionLeaveNothing()
 	{
-		int id = Category.Insert(1, "kept", "");
+		int id = new Category { ModuleID = 1, Title = "kept" }.Insert();
 		using (var connection = new SqlConnection(ConfigurationManager.ConnectionStrings["SUPPORT"].ConnectionString))
 		{
 			connection.Open();
@@ -51,6 +51,6 @@ public class DataTests
 			transaction.Rollback();
 			Assert.Null(Category.Load(added.ID));
 		}
-		Assert.Equal("kept", Category.Load(id).Description);
+		Assert.Equal("kept", Category.Load(id).Title);
 	}
 }

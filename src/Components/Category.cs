@@ -221,7 +221,7 @@ namespace MILAVIA.Portal.Modules.SUPPORT.Components
 			// output values are filled in only then.
 			database.AddOutParameter(dbCommand, "@ID", SqlDbType.Int, 4);
 			database.AddInParameter(dbCommand, "@ModuleID", SqlDbType.Int, _ModuleID);
-			database.AddOutParameter(dbCommand, "@Title", SqlDbType.NVarChar, 256);
+			database.AddInParameter(dbCommand, "@Title", SqlDbType.NVarChar, _Title);
 			database.AddInParameter(dbCommand, "@Description", SqlDbType.NVarChar, _Description);
 			database.AddInParameter(dbCommand, "@Roles", SqlDbType.VarChar, _Roles);
 

@@ -34,7 +34,7 @@ namespace MILAVIA.Portal.Modules.SUPPORT.Controls
                 if (topic != null)
                 {
                     Category cat = Category.Load(topic.CategoryID);
-                    this.txtCategory.Text = cat.Title;
+                    this.txtCategory.Text = cat != null ? cat.Title : string.Empty;
                     this.txtTopicTitle.Text = HttpUtility.HtmlDecode(topic.Title);
                 }
             }
