@@ -28,10 +28,10 @@ namespace MILAVIA.Portal.Modules.SUPPORT
             }
             else
             {
-                page = (ModulePages)Enum.Parse(typeof(ModulePages), Request.QueryString["page"], true);
+                page = (ModulePages)Enum.Parse(typeof(ModulePages), pageName, true);
             }
 
-            string ctlPath = string.Format("{0}Controls/{1}.ascx", "~/Modules/SUPPORT/", page.ToString());
+            string ctlPath = string.Format("{0}Controls/{1}.ascx", "~/Modules/SUPPORT/", page);
             ModulePage modulePage = (ModulePage)LoadControl(ctlPath);
             modulePage.ParentControl = this;
             this.Controls.Add(modulePage);

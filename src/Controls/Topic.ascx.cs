@@ -50,7 +50,7 @@ namespace MILAVIA.Portal.Modules.SUPPORT.Controls
         {
             if (gvTopic.SelectedDataKey != null)
             {
-                string url = HttpUrlBuilder.BuildUrl(ModuleID, Convert.ToInt32(gvTopic.SelectedDataKey.Value.ToString()), ModulePages.Message);
+                string url = HttpUrlBuilder.BuildUrl(ModuleID, Convert.ToInt32(gvTopic.SelectedDataKey.Value), ModulePages.Message);
                 Response.Redirect(url);
             }
         }
