@@ -92,7 +92,7 @@ namespace MILAVIA.Portal.Modules.SUPPORT.Components
 		public static Category Load(int iD)
 		{
 			var database = (SqlDatabase)DatabaseFactory.CreateDatabase();
-			var dbCommand = (SqlCommand)database.GetStoredProcCommand("[dbo].[p_SUPPORT_Category_Load]");
+			var dbCommand = database.GetStoredProcCommand("[dbo].[p_SUPPORT_Category_Load]");
 
 			database.AddInParameter(dbCommand, "@ID", SqlDbType.Int, iD);
 
@@ -133,7 +133,7 @@ namespace MILAVIA.Portal.Modules.SUPPORT.Components
 		public static DataSet SelectAll(int moduleID)
 		{
 			var database = (SqlDatabase)DatabaseFactory.CreateDatabase();
-			var dbCommand = (SqlCommand)database.GetStoredProcCommand("[dbo].[p_SUPPORT_Category_SelectAll]");
+			var dbCommand = database.GetStoredProcCommand("[dbo].[p_SUPPORT_Category_SelectAll]");
 
 			database.AddInParameter(dbCommand, "@ModuleID", SqlDbType.Int, moduleID);
 
@@ -147,7 +147,7 @@ namespace MILAVIA.Portal.Modules.SUPPORT.Components
 		public static IDataReader SelectReaderAll(int moduleID)
 		{
 			var database = (SqlDatabase)DatabaseFactory.CreateDatabase();
-			var dbCommand = (SqlCommand)database.GetStoredProcCommand("[dbo].[p_SUPPORT_Category_SelectAll]");
+			var dbCommand = database.GetStoredProcCommand("[dbo].[p_SUPPORT_Category_SelectAll]");
 
 			database.AddInParameter(dbCommand, "@ModuleID", SqlDbType.Int, moduleID);
 
@@ -163,7 +163,7 @@ namespace MILAVIA.Portal.Modules.SUPPORT.Components
 		public static DataSet SelectDynamic(string whereCondition, string orderByExpression)
 		{
 			var database = (SqlDatabase)DatabaseFactory.CreateDatabase();
-			var dbCommand = (SqlCommand)database.GetStoredProcCommand("[dbo].[p_SUPPORT_Category_SelectDynamic]");
+			var dbCommand = database.GetStoredProcCommand("[dbo].[p_SUPPORT_Category_SelectDynamic]");
 
 			database.AddInParameter(dbCommand, "@WhereCondition", SqlDbType.NVarChar, whereCondition);
 			database.AddInParameter(dbCommand, "@OrderByExpression", SqlDbType.NVarChar, orderByExpression);
@@ -174,7 +174,7 @@ namespace MILAVIA.Portal.Modules.SUPPORT.Components
 		public static IDataReader SelectReaderDynamic(string whereCondition, string orderByExpression)
 		{
 			var database = (SqlDatabase)DatabaseFactory.CreateDatabase();
-			var dbCommand = (SqlCommand)database.GetStoredProcCommand("[dbo].[p_SUPPORT_Category_SelectDynamic]");
+			var dbCommand = database.GetStoredProcCommand("[dbo].[p_SUPPORT_Category_SelectDynamic]");
 
 			database.AddInParameter(dbCommand, "@WhereCondition", SqlDbType.NVarChar, whereCondition);
 			database.AddInParameter(dbCommand, "@OrderByExpression", SqlDbType.NVarChar, orderByExpression);
@@ -215,7 +215,7 @@ namespace MILAVIA.Portal.Modules.SUPPORT.Components
 		public int Insert(SqlTransaction transaction)
 		{
 			var database = (SqlDatabase)DatabaseFactory.CreateDatabase();
-			var dbCommand = (SqlCommand)database.GetStoredProcCommand("[dbo].[p_SUPPORT_Category_Insert]");
+			var dbCommand = database.GetStoredProcCommand("[dbo].[p_SUPPORT_Category_Insert]");
 
 			// @ID is an output parameter. It is read back only after the command has run, because
 			// output values are filled in only then.
@@ -276,7 +276,7 @@ namespace MILAVIA.Portal.Modules.SUPPORT.Components
 		public int Update(SqlTransaction transaction)
 		{
 			var database = (SqlDatabase)DatabaseFactory.CreateDatabase();
-			var dbCommand = (SqlCommand)database.GetStoredProcCommand("[dbo].[p_SUPPORT_Category_Update]");
+			var dbCommand = database.GetStoredProcCommand("[dbo].[p_SUPPORT_Category_Update]");
 
 			database.AddInParameter(dbCommand, "@ID", SqlDbType.Int, _ID);
 			database.AddInParameter(dbCommand, "@ModuleID", SqlDbType.Int, _ModuleID);
@@ -320,7 +320,7 @@ namespace MILAVIA.Portal.Modules.SUPPORT.Components
 		public int Delete(SqlTransaction transaction)
 		{
 			var database = (SqlDatabase)DatabaseFactory.CreateDatabase();
-			var dbCommand = (SqlCommand)database.GetStoredProcCommand("[dbo].[p_SUPPORT_Category_Delete]");
+			var dbCommand = database.GetStoredProcCommand("[dbo].[p_SUPPORT_Category_Delete]");
 
 			database.AddInParameter(dbCommand, "@ID", SqlDbType.Int, _ID);
 

@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.Data.SqlClient;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using Microsoft.Practices.EnterpriseLibrary.Data.Sql;
 
@@ -59,7 +58,7 @@ namespace MILAVIA.Portal.Modules.SUPPORT.Components
 		public int Insert()
 		{
 			var database = (SqlDatabase)DatabaseFactory.CreateDatabase();
-			var dbCommand = (SqlCommand)database.GetStoredProcCommand("[dbo].[p_SUPPORT_Message_Insert]");
+			var dbCommand = database.GetStoredProcCommand("[dbo].[p_SUPPORT_Message_Insert]");
 
 			database.AddOutParameter(dbCommand, "@ID", SqlDbType.Int, 4);
 			database.AddInParameter(dbCommand, "@TopicID", SqlDbType.Int, _TopicID);

@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.Data.SqlClient;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using Microsoft.Practices.EnterpriseLibrary.Data.Sql;
 
@@ -102,7 +101,7 @@ namespace MILAVIA.Portal.Modules.SUPPORT.Components
 		public static Topic Load(int iD)
 		{
 			var database = (SqlDatabase)DatabaseFactory.CreateDatabase();
-			var dbCommand = (SqlCommand)database.GetStoredProcCommand("[dbo].[p_SUPPORT_Topic_Load]");
+			var dbCommand = database.GetStoredProcCommand("[dbo].[p_SUPPORT_Topic_Load]");
 
 			database.AddInParameter(dbCommand, "@ID", SqlDbType.Int, iD);
 
@@ -144,7 +143,7 @@ namespace MILAVIA.Portal.Modules.SUPPORT.Components
 		public int Insert()
 		{
 			var database = (SqlDatabase)DatabaseFactory.CreateDatabase();
-			var dbCommand = (SqlCommand)database.GetStoredProcCommand("[dbo].[p_SUPPORT_Topic_Insert]");
+			var dbCommand = database.GetStoredProcCommand("[dbo].[p_SUPPORT_Topic_Insert]");
 
 			database.AddOutParameter(dbCommand, "@ID", SqlDbType.Int, 4);
 			database.AddInParameter(dbCommand, "@CategoryID", SqlDbType.Int, _CategoryID);
