@@ -62,7 +62,7 @@ public class PageTests
 	public void SendQuestionSavesTheEncodedTopicAndMessageAndCancelSavesNothing()
 	{
 		Assert.Contains("Sent &amp; question", PostBack("page=AddEditTopic", "cy@x", "btnUpdate", "",
-			"ddlCategory", "2", "Scope", "RadioButton2", "txtTitle", "Sent & question", "txtContent", "Sent & content"));
+			"ddlCategory", "2", "Scope", "rbPrivateScope", "txtTitle", "Sent & question", "txtContent", "Sent & content"));
 		Assert.DoesNotContain("Sent &amp; question", Request("", ""));
 		Assert.Contains("Sent &amp; content", PostBack("page=Topic", "cy@x", "gvTopic", "Select$0"));
 		PostBack("page=AddEditTopic", "cy@x", "btnCancel", "", "Scope", "rbPublicScope", "txtTitle", "Cancelled question");

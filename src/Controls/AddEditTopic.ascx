@@ -9,7 +9,7 @@
 </asp:SqlDataSource>
 <asp:Label ID="Label5" runat="server" Text="Scope" />
 <asp:RadioButton ID="rbPublicScope" runat="server" GroupName="Scope" Text="Public" Checked="true" />
-<asp:RadioButton ID="RadioButton2" runat="server" GroupName="Scope" Text="Private" />
+<asp:RadioButton ID="rbPrivateScope" runat="server" GroupName="Scope" Text="Private" />
 <asp:Label ID="Label3" runat="server" Text="Title" /> <asp:TextBox ID="txtTitle" runat="server" />
 <asp:Label ID="Label4" runat="server" Text="Content" /> <ftb:FreeTextBox ID="txtContent" runat="server" />
 <asp:LinkButton ID="btnUpdate" runat="server" Text="Update" OnClick="btnUpdate_Click" />

@@ -24,7 +24,7 @@ namespace MILAVIA.Portal.Modules.SUPPORT.Controls
         protected SqlDataSource sdsCategory;
         protected Label Label5;
         protected RadioButton rbPublicScope;
-        protected RadioButton RadioButton2;
+        protected RadioButton rbPrivateScope;
         protected Label Label3;
         protected TextBox txtTitle;
         protected Label Label4;
